@@ -1,0 +1,7 @@
+namespace Pegasus.Common.MessagingInterfaces
+{
+	public interface IEngineModule
+	{
+		void Initialize();
+	}
+}

@@ -1,0 +1,6 @@
+namespace Pegasus.Backend.Core.Repositories
+{
+	public interface IRepository<T>
+	{
+	}
+}
