@@ -2,6 +2,7 @@ namespace Pegasus.Backend.Services.DataServer.Tests
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Threading.Tasks;
 
 	using MassTransit;
 
@@ -35,7 +36,7 @@ namespace Pegasus.Backend.Services.DataServer.Tests
 		}
 
 		[Fact]
-		public void FailedSeedingIsLoggedAndTheServerStillRuns()
+		public async Task FailedSeedingIsLoggedAndTheServerStillRuns()
 		{
 			var seeded = new MainService();
 			seeded.Start();
@@ -44,7 +45,7 @@ namespace Pegasus.Backend.Services.DataServer.Tests
 			var service = new RecordingService();
 			service.Start();
 			Assert.Contains(service.Messages, m => m.StartsWith("InitializeDyeData failed"));
-			service.Bus.Publish(new Dye()).Wait();
+			await service.Bus.Publish(new Dye());
 			Assert.Contains("Published Dye", service.Messages);
 			Assert.IsType<GenericRepositorySupportedByNHibernate<Dye>>(service.Container.Resolve<IRepository<Dye>>());
 			service.Stop();
